@@ -1378,10 +1378,9 @@ namespace WindowsApplication5
 				int rr = 0;
 
 				// Grey-scale uses the plain mean of R, G and B, so (30,60,90) becomes (60,60,60).
-				// Loops start at 3, which leaves the first three rows and columns in colour.
-				for (int j = 3; j <= (iimage.Height - 1); j++)
+				for (int j = 0; j <= (iimage.Height - 1); j++)
 				{
-					for (int i = 3; i <= (iimage.Width - 1); i++)
+					for (int i = 0; i <= (iimage.Width - 1); i++)
 					{
 						Color Color2 = iimage.GetPixel(i, j);
 						//             get the pixels color value, rr cannot be a colour  
@@ -1425,9 +1424,9 @@ namespace WindowsApplication5
 				int rrr = 0;
 
 
-				for (int j = 3; j <= (iiimage.Height - 1); j++)
+				for (int j = 0; j <= (iiimage.Height - 1); j++)
 				{
-					for (int i = 3; i <= (iiimage.Width - 1); i++)
+					for (int i = 0; i <= (iiimage.Width - 1); i++)
 					{
 						Color Color2 = iiimage.GetPixel(i, j);
 						//             get the pixels color value, rr cannot be a colour  
