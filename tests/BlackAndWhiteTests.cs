@@ -9,7 +9,7 @@ namespace WindowsApplication5.Tests
 		[Fact]
 		public void Convert_to_BW_greys_every_pixel_on_yes_keeps_colour_on_no_and_unchecking_restores_colour()
 		{
-			string photo = Ui.Picture("photo.jpg", 800, 600, Color.Orange, Color.Blue);
+			string photo = Ui.Picture("photo.jpg", 800, 600, Color.Orange, Color.Blue, 0);
 			Color corner = Color.Empty;
 			Ui.Run(new string[] { photo }, form =>
 			{

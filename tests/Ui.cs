@@ -8,9 +8,9 @@ using System.Windows.Forms;
 
 namespace WindowsApplication5.Tests
 {
-	// Starts the program as Module1 does and works its forms as a person would: each step runs on
-	// the open Watermark form in turn, and a second timer answers the message boxes and the file
-	// dialog that a step opens.
+	// Starts the program as Module1 does and works its forms as a person would, on pictures made
+	// here. Message boxes are answered with Answer (or OK) and their text kept in Message; the file
+	// dialog opens Pick.
 	internal static class Ui
 	{
 		public static string Folder = Path.Combine(Path.GetTempPath(), "watermark-tests");
@@ -24,8 +24,8 @@ namespace WindowsApplication5.Tests
 			return System.Windows.Forms.Application.StartupPath + "\\" + name;
 		}
 
-		// A photo or logo: a colour gradient from left to right, with an optional plain background.
-		public static string Picture(string name, int width, int height, Color left, Color right)
+		// A photo or logo: a colour gradient from left to right, inside a white margin.
+		public static string Picture(string name, int width, int height, Color left, Color right, int margin)
 		{
 			Directory.CreateDirectory(Folder);
 			string path = Path.Combine(Folder, name);
@@ -33,11 +33,28 @@ namespace WindowsApplication5.Tests
 			{
 				using (Graphics graph = Graphics.FromImage(bitmap))
 				{
-					graph.FillRectangle(new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, width, height), left, right, 0f), 0, 0, width, height);
+					graph.Clear(Color.White);
+					Rectangle inside = new Rectangle(margin, margin, width - 2 * margin, height - 2 * margin);
+					graph.FillRectangle(new System.Drawing.Drawing2D.LinearGradientBrush(inside, left, right, 0f), inside);
 				}
 				bitmap.Save(path, path.EndsWith(".jpg") ? System.Drawing.Imaging.ImageFormat.Jpeg : System.Drawing.Imaging.ImageFormat.Bmp);
 			}
 			return path;
+		}
+
+		// What a pixel of the clean base looks like with a colour drawn over it at an alpha.
+		public static void Blended(Color over, int alpha, Watermark form, int x, int y)
+		{
+			Color under;
+			using (Bitmap clean = new Bitmap(Startup("watermark.bmp")))
+			{
+				under = clean.GetPixel(x, y);
+			}
+			Color pixel = Pixel(form, x, y);
+			Xunit.Assert.True(System.Math.Abs(pixel.R - (over.R * alpha + under.R * (255 - alpha)) / 255) <= 3
+				&& System.Math.Abs(pixel.G - (over.G * alpha + under.G * (255 - alpha)) / 255) <= 3
+				&& System.Math.Abs(pixel.B - (over.B * alpha + under.B * (255 - alpha)) / 255) <= 3,
+				over.Name + " at alpha " + alpha + " over " + under + " is not " + pixel + " at " + x + "," + y);
 		}
 
 		// Raises a control's event through its protected On... method, as the control does itself.
@@ -67,6 +84,8 @@ namespace WindowsApplication5.Tests
 			return ((Bitmap) form.PictureBox1.Image).GetPixel(x, y);
 		}
 
+		// Runs Module1's start on its own thread, and from this one hands it the steps in turn on
+		// the open Watermark form, and the answers to the dialogs that a step opens.
 		public static void Run(string[] photos, params Action<Watermark>[] steps)
 		{
 			foreach (FieldInfo field in typeof(Module1).GetFields())
@@ -81,16 +100,51 @@ namespace WindowsApplication5.Tests
 			Exception error = null;
 			System.Threading.Thread thread = new System.Threading.Thread(() =>
 			{
-				int next = 0;
-				Timer stepper = new Timer();
-				Timer answerer = new Timer();
-				stepper.Interval = 50;
-				answerer.Interval = 50;
-				stepper.Tick += (sender, e) =>
+				try
 				{
-					foreach (Form form in Application.OpenForms)
+					Module1.Main(photos);
+				}
+				catch (Exception exc)
+				{
+					error = exc;
+				}
+			});
+			thread.SetApartmentState(System.Threading.ApartmentState.STA);
+			thread.Start();
+			int next = 0;
+			bool stepping = false;
+			bool answering = false;
+			DateTime end = DateTime.Now.AddMinutes(2);
+			while (!thread.Join(50))
+			{
+				if (DateTime.Now > end)
+				{
+					throw new TimeoutException("The form did not close");
+				}
+				Form[] forms = new Form[0];
+				try
+				{
+					forms = new Form[Application.OpenForms.Count];
+					((System.Collections.ICollection) Application.OpenForms).CopyTo(forms, 0);
+				}
+				catch (Exception)
+				{
+					continue;
+				}
+				foreach (Form form in forms)
+				{
+					if (form == null || !form.IsHandleCreated || !form.Visible)
 					{
-						if (form is Watermark)
+					}
+					else if (!(form is Watermark) && !answering)
+					{
+						answering = true;
+						form.BeginInvoke((MethodInvoker) delegate { Reply(form); answering = false; });
+					}
+					else if (form is Watermark && !stepping)
+					{
+						stepping = true;
+						form.BeginInvoke((MethodInvoker) delegate
 						{
 							if (next < steps.Length)
 							{
@@ -100,48 +154,19 @@ namespace WindowsApplication5.Tests
 							{
 								form.Close();
 							}
-							return;
-						}
+							stepping = false;
+						});
 					}
-				};
-				answerer.Tick += (sender, e) =>
-				{
-					foreach (Form form in Application.OpenForms)
-					{
-						if (!(form is Watermark))
-						{
-							Answer2(form);
-							return;
-						}
-					}
-				};
-				stepper.Start();
-				answerer.Start();
-				try
-				{
-					Module1.Main(photos);
 				}
-				catch (Exception exc)
-				{
-					error = exc;
-				}
-				stepper.Dispose();
-				answerer.Dispose();
-			});
-			thread.SetApartmentState(System.Threading.ApartmentState.STA);
-			thread.Start();
-			if (!thread.Join(120000))
-			{
-				throw new TimeoutException("The form did not close");
 			}
 			if (error != null)
 			{
 				throw new TargetInvocationException(error);
 			}
+			Xunit.Assert.True(next == steps.Length, "The program ended before step " + (next + 1));
 		}
 
-		// A message box is answered with Answer and its text kept; the file dialog opens Pick.
-		static void Answer2(Form form)
+		static void Reply(Form form)
 		{
 			FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 			string press = Answer;
