@@ -114,7 +114,6 @@ namespace WindowsApplication5.Tests
 			int next = 0;
 			bool stepping = false;
 			bool answering = false;
-			DateTime shown = DateTime.MaxValue;
 			DateTime end = DateTime.Now.AddMinutes(2);
 			while (!thread.Join(50))
 			{
@@ -132,24 +131,17 @@ namespace WindowsApplication5.Tests
 				{
 					continue;
 				}
-				if (!Array.Exists(forms, form => form != null && !(form is Watermark) && form.Visible))
-				{
-					shown = DateTime.MaxValue;
-				}
 				foreach (Form form in forms)
 				{
 					if (form == null || !form.IsHandleCreated || !form.Visible)
 					{
 					}
-					else if (!(form is Watermark) && shown == DateTime.MaxValue)
-					{
-						shown = DateTime.Now;
-					}
-					else if (!(form is Watermark) && !answering && DateTime.Now - shown > TimeSpan.FromSeconds(1))
+					else if (!(form is Watermark) && !answering)
 					{
 						// Mono's file dialog hangs if it closes while its thread still reads the
 						// folder: a dialog is answered a second after it shows, as a person would.
 						answering = true;
+						System.Threading.Thread.Sleep(1000);
 						form.BeginInvoke((MethodInvoker) delegate { Reply(form); answering = false; });
 					}
 					else if (form is Watermark && !stepping)
