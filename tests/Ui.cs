@@ -149,12 +149,22 @@ namespace WindowsApplication5.Tests
 						stepping = true;
 						form.BeginInvoke((MethodInvoker) delegate
 						{
-							if (next < steps.Length)
+							try
 							{
-								steps[next++]((Watermark) form);
+								if (next < steps.Length)
+								{
+									steps[next++]((Watermark) form);
+								}
+								else
+								{
+									form.Close();
+								}
 							}
-							else
+							catch (Exception exc)
 							{
+								// A failed step ends the run with its own message.
+								error = exc;
+								next = steps.Length;
 								form.Close();
 							}
 							stepping = false;
