@@ -1414,11 +1414,13 @@ namespace WindowsApplication5
 		{
 			if (CheckBox1.Checked == true)
 			{
-				// The grey result is saved as bw.bmp, and the redraws use it as their base while
-				// bw is 1.
+				// The clean base is turned grey and saved as bw.bmp, and the redraws use it as
+				// their base while bw is 1. The marks are then drawn again over it.
 				if (MessageBox.Show("This is a slow process do you wish to apply this setting", "Black and White", MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-				Bitmap iiimage = new Bitmap(PictureBox1.Image);
+				stream = System.IO.File.Open(System.Windows.Forms.Application.StartupPath + "\\watermark.bmp", System.IO.FileMode.Open);
+				Bitmap iiimage = new Bitmap(System.Drawing.Image.FromStream(stream));
+				stream.Close();
 
          Module1.bw = 1;
 				int rrr = 0;
@@ -1438,6 +1440,10 @@ namespace WindowsApplication5
 
 				PictureBox1.Image = iiimage;
 				iiimage.Save(System.Windows.Forms.Application.StartupPath + "\\bw.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+				if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)) || Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+				{
+					TrackBar1_MouseUp(TrackBar1, null);
+				}
 			}
 			}
 			else

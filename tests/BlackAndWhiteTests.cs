@@ -22,6 +22,9 @@ namespace WindowsApplication5.Tests
 				form.CheckBox1.Checked = false;
 			}, form =>
 			{
+				form.TextBox2.Text = "HHHH";
+				form.ComboBox1.SelectedItem = KnownColor.Black;
+				form.Button3.PerformClick();
 				Ui.Answer = "Yes";
 				form.CheckBox1.Checked = true;
 				Assert.Equal("This is a slow process do you wish to apply this setting", Ui.Message);
@@ -35,7 +38,18 @@ namespace WindowsApplication5.Tests
 					}
 				}
 				Assert.Equal(1, Module1.bw);
-				Assert.True(File.Exists(Ui.Startup("bw.bmp")));
+				using (Bitmap clean = new Bitmap(Ui.Startup("watermark.bmp")))
+				using (Bitmap grey = new Bitmap(Ui.Startup("bw.bmp")))
+				{
+					for (int y = 0; y < clean.Height; y++)
+					{
+						for (int x = 0; x < clean.Width; x++)
+						{
+							Color under = clean.GetPixel(x, y);
+							Assert.True((under.R + under.G + under.B + 1) / 3 == grey.GetPixel(x, y).R, "bw.bmp is not the grey base at " + x + "," + y);
+						}
+					}
+				}
 				form.CheckBox1.Checked = false;
 				Assert.Equal(corner, Ui.Pixel(form, 0, 0));
 				Assert.Equal(0, Module1.bw);
