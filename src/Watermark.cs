@@ -1017,9 +1017,8 @@ namespace WindowsApplication5
 				TextBox1.Text = Module1.trans.ToString();
 				// ifsize stores the font size as a fraction of the preview height, so multiplying
 				// back gives the point size. SelectedIndex is that size minus one, because the
-				// list holds 1 to 300. A restored size outside that range would leave no matching
-				// entry.
-				ComboBox3.SelectedIndex = System.Convert.ToInt32(Module1.ifsize * displayimage6.Height)-1;
+				// list holds 1 to 300. A restored size above 300 selects 300, the last entry.
+				ComboBox3.SelectedIndex = System.Math.Min(System.Convert.ToInt32(Module1.ifsize * displayimage6.Height), ComboBox3.Items.Count)-1;
 				ComboBox1.Text = Module1.txtColor;
 			}
 			else

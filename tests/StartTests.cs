@@ -50,8 +50,9 @@ namespace WindowsApplication5.Tests
 		{
 			string first = Ui.Picture("first.bmp", 800, 600, Color.SteelBlue, Color.Khaki, 0);
 			string second = Ui.Picture("second.bmp", 300, 282, Color.Khaki, Color.SteelBlue, 0);
+			string third = Ui.Picture("third.bmp", 300, 287, Color.Khaki, Color.SteelBlue, 0);
 			string logo = Ui.Picture("logo.bmp", 400, 200, Color.Red, Color.Red, 20);
-			Ui.Run(new string[] { first, second }, form =>
+			Ui.Run(new string[] { first, second, third }, form =>
 			{
 				Ui.Pick = logo;
 				form.Button2.PerformClick();
@@ -77,6 +78,12 @@ namespace WindowsApplication5.Tests
 				Assert.Equal(new Size(400, 200), form.PictureBox2.Image.Size);
 				Ui.Blended(Color.Red, 200, form, 114, 85);
 				Ui.Blended(Color.Red, 200, form, 6, 20);
+				form.ComboBox3.SelectedIndex = 299;
+				form.Button3.PerformClick();
+				form.Close();
+			}, form =>
+			{
+				Assert.Equal("300", form.ComboBox3.Text);
 			});
 		}
 	}
