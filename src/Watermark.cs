@@ -954,7 +954,7 @@ namespace WindowsApplication5
 
 			stream = System.IO.File.Open(Module1.txtWaterfile, System.IO.FileMode.Open);
 
-			PictureBox1.Image = System.Drawing.Image.FromStream(stream);
+			PictureBox1.Image = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(stream));
 			stream.Close();
 			KnownColor itemColor = KnownColor.AliceBlue;
 			// Fills the colour list with known colours from AliceBlue through YellowGreen, in enum
