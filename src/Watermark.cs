@@ -935,6 +935,7 @@ namespace WindowsApplication5
 				System.Drawing.Pen p = new Pen(Color.Blue, myPenWidth);
 
 				e.Graphics.DrawRectangle (p, Module1.rect1);
+				p.Dispose();
 
 			}
 			catch (System.Exception exc)
@@ -1320,8 +1321,9 @@ namespace WindowsApplication5
 
 			Module1.txtWater = TextBox2.Text;
 
-			// Draws onto the image that Scroll just reloaded. If mouse-up fires without a scroll
-			// first, the marks are drawn over the existing ones.
+			// Scroll reloads the clean base, also when a click on the slider moved nothing, and the
+			// marks are drawn onto it.
+			TrackBar1_Scroll(sender, e);
 			oimage = (System.Drawing.Image) (PictureBox1.Image);
 			System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
@@ -1562,11 +1564,14 @@ namespace WindowsApplication5
 		public void GetWaterImg()
 		{
 			ofd1.Filter = "Supported files (*.jpg;*.bmp)|*.jpg;*.bmp";
-            ofd1.ShowDialog();
+            if (ofd1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			{
+				return;
+			}
 
 
-			// Stops when FileName is empty, as it is when no file has ever been chosen. After one
-			// file is picked, Cancel keeps the previous name, and that file loads again.
+			// Stops when FileName is empty. Cancel has returned above, so the logo shown and its
+			// drag box stay as they were.
 			if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(ofd1.FileName, "", false) != 0)
 			{
 				PictureBox2.Image = System.Drawing.Image.FromFile(ofd1.FileName);
@@ -1592,6 +1597,7 @@ namespace WindowsApplication5
 				System.Drawing.Image displayimage = new Bitmap(gimage, width_Renamed, height_Renamed);
 
 				PictureBox2.Image = displayimage;
+				gimage.Dispose();
 				Module1.rect2.X = 0;
 				Module1.rect2.Y = 0;
 				Module1.rect2.Width = 0;
