@@ -874,7 +874,7 @@ namespace WindowsApplication5
 		}
 
 		#endregion
-		#region " timer "
+		#region " picturebox mouse events "
 		private void PictureBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Left)
@@ -1203,23 +1203,23 @@ namespace WindowsApplication5
 		{
 			PictureBox1.Image = oimage2;
 
-			short width_Renamed,height_Renamed,iper,rws_Renamed,cls_Renamed;
+			short width,height,iper,rws,cls;
 		
-			width_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
-			height_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
+			width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
+			height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
 			iper = 300;
-			rws_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
-			cls_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
+			rws = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
+			cls = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
 
 			// Same percentage shrink as the form load, but fitted to a 320x472 area instead of the
 			// 312x288 preview box.
-			while (!((width_Renamed<320 && height_Renamed<472) || iper==1))
+			while (!((width<320 && height<472) || iper==1))
 			{
-				width_Renamed = (short) System.Math.Round(rws_Renamed/100d*iper);
-				height_Renamed = (short) System.Math.Round(cls_Renamed/100d*iper);
+				width = (short) System.Math.Round(rws/100d*iper);
+				height = (short) System.Math.Round(cls/100d*iper);
 				iper = (short) (iper-1);
 			}
-			Module1.displayimage2 = new Bitmap(oimage2, width_Renamed, height_Renamed);
+			Module1.displayimage2 = new Bitmap(oimage2, width, height);
 
 			PictureBox1.Image = Module1.displayimage2;
 		}
@@ -1424,7 +1424,7 @@ namespace WindowsApplication5
 				stream.Close();
 
          Module1.bw = 1;
-				int rrr = 0;
+				int rr = 0;
 
 
 				for (int j = 0; j <= (iiimage.Height - 1); j++)
@@ -1433,8 +1433,8 @@ namespace WindowsApplication5
 					{
 						Color Color2 = iiimage.GetPixel(i, j);
 						//             get the pixels color value, rr cannot be a colour  
-						rrr = (int) System.Math.Round((Color2.R + Color2.G + Color2.B) / 3d);
-						iiimage.SetPixel(i, j, Color.FromArgb(rrr, rrr, rrr));
+						rr = (int) System.Math.Round((Color2.R + Color2.G + Color2.B) / 3d);
+						iiimage.SetPixel(i, j, Color.FromArgb(rr, rr, rr));
 						//             convert to 8-bit grey-scale  
 					}
 				}
@@ -1578,23 +1578,23 @@ namespace WindowsApplication5
 				Module1.txtflename = ofd1.FileName;
 				System.Drawing.Image gimage = PictureBox2.Image;
 
-				short width_Renamed,height_Renamed,iper,rws_Renamed,cls_Renamed;
+				short width,height,iper,rws,cls;
 		
-				width_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
-				height_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
+				width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
+				height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
 				iper = 300;
-				rws_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
-				cls_Renamed = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
+				rws = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
+				cls = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
 
 				// Shrinks the logo by the same stepping rule as the preview so it fits the 312x288
 				// box. rect2 is reset afterwards, so an old drag box is not applied to a new logo.
-				while (!((width_Renamed<312 && height_Renamed<288) || iper==1))
+				while (!((width<312 && height<288) || iper==1))
 				{
-					width_Renamed = (short) System.Math.Round(rws_Renamed/100d*iper);
-					height_Renamed = (short) System.Math.Round(cls_Renamed/100d*iper);
+					width = (short) System.Math.Round(rws/100d*iper);
+					height = (short) System.Math.Round(cls/100d*iper);
 					iper = (short) (iper-1);
 				}
-				System.Drawing.Image displayimage = new Bitmap(gimage, width_Renamed, height_Renamed);
+				System.Drawing.Image displayimage = new Bitmap(gimage, width, height);
 
 				PictureBox2.Image = displayimage;
 				gimage.Dispose();
