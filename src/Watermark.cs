@@ -886,8 +886,8 @@ namespace WindowsApplication5
 				Module1.rect1.X = e.X;
 				Module1.rect1.Y = e.Y;
 
-				Module1.rect2.X = (float) e.X;
-				Module1.rect2.Y = (float) e.Y;
+				Module1.rect2.X = e.X;
+				Module1.rect2.Y = e.Y;
 				Module1.rect1.Width = 0;
 				Module1.rect1.Height = 0;
 				Module1.rect2.Width = 0;
@@ -913,7 +913,7 @@ namespace WindowsApplication5
 					mousePath.AddRectangle (Module1.rect1);
 
 				}
-				catch (System.Exception exc)
+				catch (System.Exception)
 				{
 					Interaction.MsgBox("No way, Hose!");
 				}
@@ -938,7 +938,7 @@ namespace WindowsApplication5
 				p.Dispose();
 
 			}
-			catch (System.Exception exc)
+			catch (System.Exception)
 			{
                 return;
 			}
@@ -963,9 +963,9 @@ namespace WindowsApplication5
 			do 
 			{
 				this.ComboBox1.Items.Add(itemColor);
-				itemColor = (KnownColor) (((int) itemColor) + 1);
+				itemColor = itemColor + 1;
 			}
-			while (! (((int) itemColor) > ((int) KnownColor.YellowGreen)));
+			while (! (itemColor > KnownColor.YellowGreen));
 
 			short i = 0;
 			do 
@@ -974,8 +974,8 @@ namespace WindowsApplication5
 			}
 			while (! (i == 300));
 
-			oimage2 = (System.Drawing.Image) (PictureBox1.Image);
-			oimage = (System.Drawing.Image) (PictureBox1.Image);
+			oimage2 = PictureBox1.Image;
+			oimage = PictureBox1.Image;
 
 			short width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Width.ToString());
 			short height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Height.ToString());
@@ -1014,7 +1014,7 @@ namespace WindowsApplication5
 			if (Module1.txt == 1)
 			{
 				TextBox2.Text = Module1.txtWater;
-				TrackBar1.Value = Convert.ToInt32(Module1.trans);
+				TrackBar1.Value = Module1.trans;
 				TextBox1.Text = Module1.trans.ToString();
 				// ifsize stores the font size as a fraction of the preview height, so multiplying
 				// back gives the point size. SelectedIndex is that size minus one, because the
@@ -1031,7 +1031,7 @@ namespace WindowsApplication5
 
 			if (Module1.img == 1 || Module1.txt == 1)
 			{
-				TrackBar1.Value = Convert.ToInt32(Module1.trans);
+				TrackBar1.Value = Module1.trans;
 				TextBox1.Text = Module1.trans.ToString();
 			}
 			else
@@ -1046,7 +1046,7 @@ namespace WindowsApplication5
 				PictureBox2.Image = Image.FromFile(Module1.txtflename);
 			}
 
-			oimage = (System.Drawing.Image) (PictureBox1.Image);
+			oimage = PictureBox1.Image;
 			System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
 			if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)))
@@ -1060,14 +1060,14 @@ namespace WindowsApplication5
 				{
 					for (int x = 0; x <= myBitmap.Width - 1; x++)
 					{
-						System.Drawing.Color oldPixel = (System.Drawing.Color) (myBitmap.GetPixel(x, y));
+						System.Drawing.Color oldPixel = myBitmap.GetPixel(x, y);
 						myBitmap.SetPixel(x, y, Color.FromArgb(Module1.trans, oldPixel.R, oldPixel.G, oldPixel.B));
 					}
 				}
 				// This runs after the alpha pass, so the key colour taken here already carries the
 				// new alpha.
 				myBitmap.MakeTransparent(myBitmap.GetPixel(0, 0));
-				graph.DrawImage((Image) myBitmap, Module1.rect2);
+				graph.DrawImage(myBitmap, Module1.rect2);
 				Module1.img = 1;
 			}
 
@@ -1124,7 +1124,7 @@ namespace WindowsApplication5
 
 				// Graphics.FromImage needs a non-indexed image. The base is a BMP written by
 				// Bitmap.Save, which this code writes itself.
-				oimage = (System.Drawing.Image) (PictureBox1.Image);
+				oimage = PictureBox1.Image;
 				System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
 				if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
@@ -1147,12 +1147,12 @@ namespace WindowsApplication5
 				{
 					for (int x = 0; x <= myBitmap.Width - 1; x++)
 					{
-						System.Drawing.Color oldPixel = (System.Drawing.Color) (myBitmap.GetPixel(x, y));
+						System.Drawing.Color oldPixel = myBitmap.GetPixel(x, y);
 						myBitmap.SetPixel(x, y, Color.FromArgb(Module1.trans, oldPixel.R, oldPixel.G, oldPixel.B));
 					}
 				}
 				myBitmap.MakeTransparent(myBitmap.GetPixel(0, 0));
-				graph.DrawImage((Image) myBitmap, Module1.rect2);
+				graph.DrawImage(myBitmap, Module1.rect2);
 
 				PictureBox1.Image = oimage;
 
@@ -1241,7 +1241,7 @@ namespace WindowsApplication5
 			PictureBox1.Image = System.Drawing.Image.FromStream(stream);
 			stream.Close();
 
-			oimage = (System.Drawing.Image) (PictureBox1.Image);
+			oimage = PictureBox1.Image;
 			System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
 			if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)))
@@ -1252,12 +1252,12 @@ namespace WindowsApplication5
 				{
 					for (int x = 0; x <= myBitmap.Width - 1; x++)
 					{
-						System.Drawing.Color oldPixel = (System.Drawing.Color) (myBitmap.GetPixel(x, y));
+						System.Drawing.Color oldPixel = myBitmap.GetPixel(x, y);
 						myBitmap.SetPixel(x, y, Color.FromArgb(Module1.trans, oldPixel.R, oldPixel.G, oldPixel.B));
 					}
 				}
 				myBitmap.MakeTransparent(myBitmap.GetPixel(0, 0));
-				graph.DrawImage((Image) myBitmap, Module1.rect2);
+				graph.DrawImage(myBitmap, Module1.rect2);
 				Module1.img = 1;
 			}
 
@@ -1324,7 +1324,7 @@ namespace WindowsApplication5
 			// Scroll reloads the clean base, also when a click on the slider moved nothing, and the
 			// marks are drawn onto it.
 			TrackBar1_Scroll(sender, e);
-			oimage = (System.Drawing.Image) (PictureBox1.Image);
+			oimage = PictureBox1.Image;
 			System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
 			if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)))
@@ -1335,12 +1335,12 @@ namespace WindowsApplication5
 				{
 					for (int x = 0; x <= myBitmap.Width - 1; x++)
 					{
-						System.Drawing.Color oldPixel = (System.Drawing.Color) (myBitmap.GetPixel(x, y));
+						System.Drawing.Color oldPixel = myBitmap.GetPixel(x, y);
 						myBitmap.SetPixel(x, y, Color.FromArgb(Module1.trans, oldPixel.R, oldPixel.G, oldPixel.B));
 					}
 				}
 				myBitmap.MakeTransparent(myBitmap.GetPixel(0, 0));
-				graph.DrawImage((Image) myBitmap, Module1.rect2);
+				graph.DrawImage(myBitmap, Module1.rect2);
 				Module1.img = 1;
 			}
 
@@ -1405,9 +1405,8 @@ namespace WindowsApplication5
 				// ignores that.
 				stream.Close();
 			}
-			catch (Exception exc)
+			catch (Exception)
 			{
-				Exception ex = exc;
 			}
 		}
 
@@ -1467,7 +1466,7 @@ namespace WindowsApplication5
 
 				Module1.txtWater = TextBox2.Text;
 			
-				oimage = (System.Drawing.Image) (PictureBox1.Image);
+				oimage = PictureBox1.Image;
 				System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
 				if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)))
@@ -1478,12 +1477,12 @@ namespace WindowsApplication5
 					{
 						for (int x = 0; x <= myBitmap.Width - 1; x++)
 						{
-							System.Drawing.Color oldPixel = (System.Drawing.Color) (myBitmap.GetPixel(x, y));
+							System.Drawing.Color oldPixel = myBitmap.GetPixel(x, y);
 							myBitmap.SetPixel(x, y, Color.FromArgb(Module1.trans, oldPixel.R, oldPixel.G, oldPixel.B));
 						}
 					}
 					myBitmap.MakeTransparent(myBitmap.GetPixel(0, 0));
-					graph.DrawImage((Image) myBitmap, Module1.rect2);
+					graph.DrawImage(myBitmap, Module1.rect2);
 					Module1.img = 1;
 				}
 
@@ -1564,7 +1563,7 @@ namespace WindowsApplication5
 		public void GetWaterImg()
 		{
 			ofd1.Filter = "Supported files (*.jpg;*.bmp)|*.jpg;*.bmp";
-            if (ofd1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			if (ofd1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
