@@ -977,11 +977,11 @@ namespace WindowsApplication5
 			oimage2 = PictureBox1.Image;
 			oimage = PictureBox1.Image;
 
-			short width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Width.ToString());
-			short height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Height.ToString());
+			short width = System.Convert.ToInt16(oimage.Width);
+			short height = System.Convert.ToInt16(oimage.Height);
 			iper = 300;
-			short rws = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Width.ToString());
-			short cls = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage.Height.ToString());
+			short rws = System.Convert.ToInt16(oimage.Width);
+			short cls = System.Convert.ToInt16(oimage.Height);
 
 			// Shrinks the photo to fit the 312x288 preview box. The first pass keeps the original
 			// size, so an image already smaller than the box is kept as it is. Each later pass
@@ -1072,10 +1072,10 @@ namespace WindowsApplication5
 			}
 
 
-			if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+			if (TextBox2.Text != "")
 			{
 
-				short size = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(ComboBox3.Text);
+				short size = System.Convert.ToInt16(ComboBox3.Text);
 
 				// The size read from the combo is replaced here by the stored ratio times the
 				// preview height. This way text keeps its proportion when the photo, and so the
@@ -1127,10 +1127,10 @@ namespace WindowsApplication5
 				oimage = PictureBox1.Image;
 				System.Drawing.Graphics graph = Graphics.FromImage(oimage);
 
-				if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+				if (TextBox2.Text != "")
 				{
 					Module1.txt = 1;
-					short size = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(ComboBox3.Text);
+					short size = System.Convert.ToInt16(ComboBox3.Text);
 					// Stores the size as a fraction of the preview height. For example, 20 pt on a
 					// 228 px preview is about 0.0877, which form load turns back into points.
 					Module1.ifsize = new decimal((double) size / oimage.Height);
@@ -1205,11 +1205,11 @@ namespace WindowsApplication5
 
 			short width,height,iper,rws,cls;
 		
-			width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
-			height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
+			width = System.Convert.ToInt16(oimage2.Width);
+			height = System.Convert.ToInt16(oimage2.Height);
 			iper = 300;
-			rws = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Width.ToString());
-			cls = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(oimage2.Height.ToString());
+			rws = System.Convert.ToInt16(oimage2.Width);
+			cls = System.Convert.ToInt16(oimage2.Height);
 
 			// Same percentage shrink as the form load, but fitted to a 320x472 area instead of the
 			// 312x288 preview box.
@@ -1262,8 +1262,8 @@ namespace WindowsApplication5
 			}
 
 			// This path always draws text, even when the text box is empty. ComboBox3 must hold a
-			// number, because ToShort throws on anything else.
-			short size = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(ComboBox3.Text);
+			// number, because Convert.ToInt16 throws on anything else.
+			short size = System.Convert.ToInt16(ComboBox3.Text);
 			Module1.ifsize = new decimal((double) size / oimage.Height);
 
 			Color color = Color.FromName(ComboBox1.Text);
@@ -1313,7 +1313,7 @@ namespace WindowsApplication5
 		{
 
 			// At least a logo or some text is needed before anything is drawn.
-			if (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image) && Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) == 0)
+			if (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image) && TextBox2.Text == "")
 			{
 				MessageBox.Show("Please select a Watermark image or text to add");
 				return;
@@ -1344,11 +1344,11 @@ namespace WindowsApplication5
 				Module1.img = 1;
 			}
 
-			if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+			if (TextBox2.Text != "")
 			{
 				Module1.txt = 1;
 
-				short size = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(ComboBox3.Text);
+				short size = System.Convert.ToInt16(ComboBox3.Text);
 				Module1.ifsize = new decimal((double) size / oimage.Height);
 
 				Color color = Color.FromName(ComboBox1.Text);
@@ -1440,7 +1440,7 @@ namespace WindowsApplication5
 
 				PictureBox1.Image = iiimage;
 				iiimage.Save(System.Windows.Forms.Application.StartupPath + "\\bw.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-				if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)) || Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+				if (! (Microsoft.VisualBasic.Information.IsNothing(PictureBox2.Image)) || TextBox2.Text != "")
 				{
 					TrackBar1_MouseUp(TrackBar1, null);
 				}
@@ -1486,11 +1486,11 @@ namespace WindowsApplication5
 					Module1.img = 1;
 				}
 
-				if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(TextBox2.Text, "", false) != 0)
+				if (TextBox2.Text != "")
 				{
 					Module1.txt = 1;
 
-					short size = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(ComboBox3.Text);
+					short size = System.Convert.ToInt16(ComboBox3.Text);
 					Module1.ifsize = new decimal((double) size / oimage.Height);
 
 					Color color = Color.FromName(ComboBox1.Text);
@@ -1571,7 +1571,7 @@ namespace WindowsApplication5
 
 			// Stops when FileName is empty. Cancel has returned above, so the logo shown and its
 			// drag box stay as they were.
-			if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(ofd1.FileName, "", false) != 0)
+			if (ofd1.FileName != "")
 			{
 				PictureBox2.Image = System.Drawing.Image.FromFile(ofd1.FileName);
 				Module1.txtflename = ofd1.FileName;
@@ -1579,11 +1579,11 @@ namespace WindowsApplication5
 
 				short width,height,iper,rws,cls;
 		
-				width = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
-				height = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
+				width = System.Convert.ToInt16(gimage.Width);
+				height = System.Convert.ToInt16(gimage.Height);
 				iper = 300;
-				rws = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Width.ToString());
-				cls = Microsoft.VisualBasic.CompilerServices.Conversions.ToShort(gimage.Height.ToString());
+				rws = System.Convert.ToInt16(gimage.Width);
+				cls = System.Convert.ToInt16(gimage.Height);
 
 				// Shrinks the logo by the same stepping rule as the preview so it fits the 312x288
 				// box. rect2 is reset afterwards, so an old drag box is not applied to a new logo.
